@@ -11,7 +11,7 @@ public class GameTests
 	static void Level(params (int x, int z, char letter)[] cells)
 	{
 		char[] map = new string('.', 1600).ToCharArray();
-		foreach (var cell in cells)
+		foreach ((int x, int z, char letter) cell in cells)
 			map[cell.x + 40 * (39 - cell.z)] = cell.letter;
 		Program.Level(new string(map));
 		Program.Frame();

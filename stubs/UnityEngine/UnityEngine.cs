@@ -54,10 +54,7 @@ namespace UnityEngine
 		public Light light => GetComponent<Light>();
 		public static GameObject Find(string name) => scene.Find(found => found.name == name);
 
-		public T GetComponent<T>() where T : Component
-		{
-			return (T)components.Find(component => component is T);
-		}
+		public T GetComponent<T>() where T : Component => (T)components.Find(component => component is T);
 
 		public T AddComponent<T>() where T : Component, new()
 		{
