@@ -46,14 +46,16 @@ public class GameTests
 	[Fact]
 	public void WorkerWalksRunsTurnsAndStops()
 	{
+		Time.deltaTime = 1;
 		Level((10, 10, '#'));
+		Time.deltaTime = 0.02f;
 		Animation anim = worker.GetComponent<Animation>();
 		Program.Frame(KeyCode.UpArrow);
 		Assert.Equal("walk", anim.playing);
-		Assert.True(worker.transform.position == new Vector3(10, 0, 10 + 1.8f / 27));
+		Assert.True(worker.transform.position == new Vector3(10, 0, 10 + 1.8f * 1.8f / 50));
 		Program.Frame(KeyCode.Space);
 		Assert.Equal("run", anim.playing);
-		Assert.True(worker.transform.position == new Vector3(10, 0, 10 + 4 * 1.8f / 27));
+		Assert.True(worker.transform.position == new Vector3(10, 0, 10 + 4 * 1.8f * 1.8f / 50));
 		Program.Frame(KeyCode.LeftArrow);
 		Assert.Equal(-0.087f, worker.transform.forward.x, 3);
 		Vector3 position = worker.transform.position;
@@ -90,7 +92,7 @@ public class GameTests
 		for (int frame = 2; frame < 10; frame++)
 		{
 			Program.Frame();
-			Assert.True(robot.transform.position == new Vector3(12 - frame / 12f, 0, 10));
+			Assert.True(robot.transform.position == new Vector3(12 - frame * 0.08f, 0, 10));
 			Assert.Equal(frame < 4 ? Color.blue : Color.red, robot.light.color);
 		}
 		Frames(4);
@@ -100,7 +102,9 @@ public class GameTests
 	[Fact]
 	public void RobotNeitherSeesNorWalksThroughWalls()
 	{
+		Time.deltaTime = 0.3f;
 		Level((10, 12, '#'), (10, 14, 'B'), (10, 8, '1'), (12, 12, 'b'), (14, 12, '3'));
+		Time.deltaTime = 0.02f;
 		Program.Frame(KeyCode.Space);
 		Frames(80);
 		Assert.True(Position("Controller_Robot03(Clone)") == new Vector3(14, 0, 12));

@@ -62,7 +62,7 @@ public class Move_Ouvrier : MonoBehaviour {
 			}
 
 			moveDir = controller.transform.forward * speed;
-			controller.Move(moveDir / nbUnit);
+			controller.Move(moveDir * walkSpeed * Time.deltaTime);
 			
 		} else 
 		{	

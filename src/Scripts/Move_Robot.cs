@@ -181,7 +181,7 @@ public class Move_Robot : MonoBehaviour {
 				anim.CrossFade("awake");
 		}
 		
-		controller.Move(moveDir / nbUnit);
+		controller.Move(moveDir * speed * Time.deltaTime);
 
 
 		

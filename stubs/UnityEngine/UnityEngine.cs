@@ -265,7 +265,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public const float deltaTime = 0.02f;
+		public static float deltaTime = 0.02f;
 	}
 
 	public static class Application
