@@ -14,7 +14,6 @@ public class Move_Ouvrier : MonoBehaviour {
 
 
 	private int death;
-	static int nbUnit;
 
 	void Start() 
 	{
@@ -22,8 +21,6 @@ public class Move_Ouvrier : MonoBehaviour {
 
 		alive = true;
 		moveDir = Vector3.zero;;
-
-		nbUnit = (int) (1 / walkSpeed / Time.deltaTime);
 
 		death = 1;
 	}

@@ -19,7 +19,6 @@ public class Move_Robot : MonoBehaviour {
 	int blinkCounter; // durée de la période
 
 	static float speed = 4.0f; // vitesse en unit/s
-	static int nbUnit; //combien de fois il faut ajouter la vitesse pour parcourir 1 box
 		
 	void Start() {		
 		gameController = GameObject.Find ("Controller_Game");
@@ -35,8 +34,6 @@ public class Move_Robot : MonoBehaviour {
 		lastPosition = Vector3.zero;
 		escapeDir = Vector3.zero;
 		hunt = false;
-
-		nbUnit = (int) (1 / speed / Time.deltaTime);
 	}
 
 	Vector2 Coord2D(Vector3 v3D)
