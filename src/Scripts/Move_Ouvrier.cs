@@ -20,7 +20,7 @@ public class Move_Ouvrier : MonoBehaviour {
 		anim.CrossFade("idle");
 
 		alive = true;
-		moveDir = Vector3.zero;;
+		moveDir = Vector3.zero;
 
 		death = 1;
 	}

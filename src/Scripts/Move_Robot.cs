@@ -29,7 +29,7 @@ public class Move_Robot : MonoBehaviour {
 
 		blinkCounter = 0;
 
-		moveDir = Vector3.zero;;
+		moveDir = Vector3.zero;
 
 		lastPosition = Vector3.zero;
 		escapeDir = Vector3.zero;
