@@ -109,7 +109,7 @@ public class Move_Robot : MonoBehaviour {
 		Vector2 playerCoord = Coord2D(player.transform.position);
 		Vector2 robotCoord = Coord2D(controller.transform.position);
 		
-		//verifie si il peut voir1
+		//verifie si il peut voir
 		if (Viewable(playerCoord,robotCoord))
 		{
 			hunt = true;
