@@ -97,6 +97,9 @@ public class GameTests
 		}
 		Frames(4);
 		Assert.False(worker.GetComponent<Move_Ouvrier>().isAlive());
+		Vector3 position = robot.transform.position;
+		Program.Frame();
+		Assert.True(robot.transform.position == position);
 	}
 
 	[Fact]

@@ -103,9 +103,6 @@ public class Move_Robot : MonoBehaviour {
 	{ 
 		// attention bug si le robot voit le joueur dans son axe après qu'il ait perdu de vue le joueur (car même position)
 
-		bool alive = false;
-		if(player.GetComponent<Move_Ouvrier>().isAlive()) alive=true;
-		
 		Vector2 playerCoord = Coord2D(player.transform.position);
 		Vector2 robotCoord = Coord2D(controller.transform.position);
 		
@@ -118,7 +115,7 @@ public class Move_Robot : MonoBehaviour {
 		}
 	
 		//Si il voit toujours le personnage et n'est pas de mort vivant il chasse
-		if ( hunt && alive != false )
+		if ( hunt && player.GetComponent<Move_Ouvrier>().isAlive() )
 		{
 			anim.CrossFade("forward");
 			
